@@ -158,12 +158,12 @@ namespace CalraNex
                 {
                     var ratio = srcWidth / 640.0;
                     var ratioY = srcHeight / 640.0;
-                    // The divisor is truncated to a whole number, so output can stay above 640:
-                    // 2000x1000 gives ratio 3.125, divisor 3, result 666x333.
-                    var maxRatio = (int)ratio;
-                    if (ratio < ratioY) maxRatio = (int)ratioY;
-                    newWidth = srcWidth / maxRatio;
-                    newHeight = srcHeight / maxRatio;
+                    // The divisor is the larger ratio, not rounded, so the larger side comes out at
+                    // 640: 2000x1000 gives divisor 3.125, result 640x320.
+                    var maxRatio = ratio;
+                    if (ratio < ratioY) maxRatio = ratioY;
+                    newWidth = (int)(srcWidth / maxRatio);
+                    newHeight = (int)(srcHeight / maxRatio);
                 }
                 var scaledBitmap = Android.Graphics.Bitmap.CreateScaledBitmap(bitmap, newWidth, newHeight, false);
                 using (var ms = new MemoryStream())
