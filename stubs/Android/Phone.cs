@@ -73,8 +73,8 @@ namespace Android
             image.Source is StreamImageSource source ? SKBitmap.Decode(source.Stream(CancellationToken.None).Result) : null;
 
         /// <summary>
-        /// The gallery: offers only files that exist; an empty answer (or the end of input) cancels
-        /// and gives "".
+        /// The gallery: offers only image files that exist; an empty answer (or the end of input)
+        /// cancels and gives "".
         /// </summary>
         public static string PickPhoto()
         {
@@ -82,8 +82,11 @@ namespace Android
             {
                 Console.WriteLine("photo path (empty cancels):");
                 var path = Console.ReadLine()?.Trim();
-                if (string.IsNullOrEmpty(path) || File.Exists(path))
-                    return path ?? "";
+                if (string.IsNullOrEmpty(path))
+                    return "";
+                using (var codec = File.Exists(path) ? SKCodec.Create(path) : null)
+                    if (codec != null)
+                        return path;
             }
         }
 
