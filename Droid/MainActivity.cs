@@ -1,4 +1,3 @@
-using System;
 using Android;
 using Xamarin.Forms;
 
