@@ -232,12 +232,11 @@ namespace CalraNex
         {
             var screenshotManager = DependencyService.Get<IScreenshotManager>();
             byte[] bytes = await screenshotManager.CaptureAsync();
-            var toShare = bytes;
             // Only the share call is guarded; an exception there is shown as no app being
             // available to send to.
             try
             {
-                DependencyService.Get<IShare>().Share(toShare);
+                DependencyService.Get<IShare>().Share(bytes);
             }
             catch (Exception)
             {
