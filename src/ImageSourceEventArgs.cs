@@ -5,7 +5,7 @@ using Xamarin.Forms;
 namespace CalraNex
 {
     /// <summary>
-    /// Event data for a picked photo; Page1 reads Path and BitmapX, not ImageSource.
+    /// Event data for a picked photo; Page1 reads Path and Bitmap, not ImageSource.
     /// </summary>
     public class ImageSourceEventArgs: EventArgs
     {
@@ -15,12 +15,12 @@ namespace CalraNex
             // after creation.
             this.ImageSource = imageSource;
             this.Path = path;
-            this.BitmapX = bitmap;
+            this.Bitmap = bitmap;
         }
 
         public ImageSource ImageSource { get; private set; }
         public string Path { get; private set; }
 
-        public Bitmap BitmapX { get;private set; }
+        public Bitmap Bitmap { get;private set; }
     }
 }

@@ -147,7 +147,7 @@ namespace CalraNex
             // An empty path counts as no selection and nothing changes.
             if (e.Path != "")
             {
-                var bitmap = e.BitmapX;
+                var bitmap = e.Bitmap;
                 int srcWidth = bitmap.Width;
                 int srcHeight = bitmap.Height;
                 int newWidth = srcWidth;
